@@ -167,8 +167,8 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 			Play_ButtonClickSound();
 			// Only levels which are currently unlocked are allowed to plat
 			if(selectedIndex < unlockedLevels){
-				// "level" stores selectedIndex + 4, so the first level stores 4.
-				PlayerPrefs.SetInt("level",selectedIndex+4);
+				// "level" stores selectedIndex + 1, so the first level stores 1.
+				PlayerPrefs.SetInt("level",selectedIndex+1);
 				PlayerPrefs.Save();
 				Application.LoadLevel(2);
 			}else{

@@ -147,7 +147,7 @@ public class MainMenuSceneScript : MonoBehaviour {
 		GUI.skin = skin_mainmenu_coinshop;
 		if (GUI.Button (new Rect (Utils.getX (10), Utils.getY (293), Utils.getX (196), Utils.getY (42)), string.Empty)) {
 			Play_ButtonClickSound ();		
-			Application.LoadLevel (2);
+			Application.LoadLevel (3);
 		}
 		
 		// more_app button, it is used to go to amazon store

@@ -193,7 +193,7 @@ public class StoreScript : MonoBehaviour
         PlayerPrefs.Save();
         MoPubAds.destroyBanner();
         PlayerPrefs.SetInt("level", 20);
-        PlayerPrefs.SetInt("UnlockedLevel", 15);
+        PlayerPrefs.SetInt("levels", 15);
         PlayerPrefs.SetInt("A", 15);
         for (int i = 1; i <= 4; i++)
         {
