@@ -98,6 +98,7 @@ public static class Scenes
         box.AddComponent<Animation>();
         var coin = new GameObject("Coin") { tag = "Coin" };
         coin.transform.parent = box.transform;
+        coin.transform.localPosition = Vector3.zero;
         coin.AddComponent<CoinScript>().IsRotate = true;
         coin.AddComponent<BoxCollider>().isTrigger = true;
     }

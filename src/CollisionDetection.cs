@@ -18,8 +18,8 @@ public class CollisionDetection : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-        // Stops at the first contact whose own collider is tagged "Collider"; the looked-up object
-        // is not used.
+        // Reports a crash to the "GamePlay" object at the first contact whose own collider is tagged
+        // "Collider".
         foreach (ContactPoint contact in collision.contacts)
         {
 			Debug.Log(contact.thisCollider.name + "     " + contact.thisCollider.tag + "     " + 
@@ -27,6 +27,7 @@ public class CollisionDetection : MonoBehaviour
             if (contact.thisCollider.tag == "Collider")
             {
                 GameObject gameManagerHUD = GameObject.FindGameObjectWithTag("GamePlay");
+                gameManagerHUD.SendMessage("SetGameOverWithCrash", 0);
                 isCollideEnter = true;
                 break;
             }

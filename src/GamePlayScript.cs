@@ -320,7 +320,7 @@ public class GamePlayScript : MonoBehaviour {
 	/// </summary>
 	void Pause_Button_Restart_OnClick()
 	{	
-		if(PlayerPrefs.GetInt(GameConstants.string_Tag_For_InApp_Remove_Ads_Preference,0)!=1){
+		if(PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag,0)!=1){
 			
 		Debug.Log("Restart AD shown");
 		
@@ -372,7 +372,7 @@ public class GamePlayScript : MonoBehaviour {
 	}
 	void Pause_Button_MainMenu_OnClick()
 	{	
-		if(PlayerPrefs.GetInt(GameConstants.string_Tag_For_InApp_Remove_Ads_Preference,0)!=1){
+		if(PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag,0)!=1){
 
 			Debug.Log("Main Menu AD shown");
 			
