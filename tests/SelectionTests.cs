@@ -63,6 +63,7 @@ public class SelectionTests : Play
     {
         Open(2);
         var cars = Script<CarSelectionSceneScript>().cars;
+        Assert.Equal("(-400, -167, 800, 480)", GameObject.FindGameObjectWithTag("bg1").guiTexture.pixelInset.ToString());
         Run("wait 1.1", "screen");
         Assert.Equal(6.4f, BarWidth(), 1);
         Assert.False(Drawn("texture", "texture_lock"));
