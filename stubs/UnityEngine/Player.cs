@@ -271,7 +271,7 @@ namespace UnityEngine
         public static ScreenOrientation orientation { get; set; }
     }
 
-    public enum KeyCode { None, Escape, Return, Space }
+    public enum KeyCode { None, Escape }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
@@ -307,7 +307,7 @@ namespace UnityEngine
         public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
     }
 
-    public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
+    public enum RuntimePlatform { Android, IPhonePlayer }
 
     public static class Application
     {
