@@ -73,22 +73,20 @@ namespace UnityEngine
 
         static void Unload()
         {
-            foreach (var o in objects.ToList())
-            {
-                foreach (var b in o.Scripts())
-                {
-                    if (o.activeInHierarchy) Call(b, "OnDisable");
-                    if (b.awoken) Call(b, "OnDestroy");
-                }
-                Kill(o);
-            }
+            foreach (var o in objects.ToList()) Kill(o);
             objects.Clear();
             overlaps.Clear();
             destroyQueue.Clear();
         }
 
+        // Destroys an object: its scripts get OnDisable (if active) and OnDestroy (if awoken).
         static void Kill(GameObject o)
         {
+            foreach (var b in o.Scripts())
+            {
+                if (o.activeInHierarchy) Call(b, "OnDisable");
+                if (b.awoken) Call(b, "OnDestroy");
+            }
             o.destroyed = true;
             foreach (var c in o.components) c.destroyed = true;
         }
@@ -118,7 +116,6 @@ namespace UnityEngine
                 var go = o as GameObject;
                 if (go != null)
                 {
-                    foreach (var b in go.Scripts()) { if (go.activeInHierarchy) Call(b, "OnDisable"); Call(b, "OnDestroy"); }
                     objects.Remove(go);
                     Kill(go);
                 }
