@@ -118,8 +118,8 @@ public class SelectionTests : Play
     [InlineData("key Escape")]
     public void BackAndEscapeReturnToLevelSelection(string command)
     {
-        Open(2);
-        Run(command);
+        Open(1);
+        Run("tap skin_button_play", command);
         Assert.Equal(1, Application.loadedLevel);
     }
 

@@ -49,7 +49,6 @@ namespace UnityEngine
             Input.axes.Clear();
             Screen.width = 800;
             Screen.height = 480;
-            LastGUI = new List<GUI.Record>();
         }
 
         public static void Print(string line)
@@ -77,6 +76,7 @@ namespace UnityEngine
             objects.Clear();
             overlaps.Clear();
             destroyQueue.Clear();
+            LastGUI = new List<GUI.Record>();
         }
 
         // Destroys an object: its scripts get OnDisable (if active) and OnDestroy (if awoken).
