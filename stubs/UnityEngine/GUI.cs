@@ -14,7 +14,6 @@ namespace UnityEngine
             public string kind, skin, text;
             public Rect rect;
             public bool enabled;
-            public int depth;
 
             public override string ToString()
             {
@@ -41,7 +40,7 @@ namespace UnityEngine
         static Rect Add(string kind, Rect r, string text)
         {
             foreach (var g in groups) { r.x += g.x; r.y += g.y; }
-            records.Add(new Record { kind = kind, skin = skin ? skin.name : "", text = text, rect = r, enabled = enabled, depth = depth });
+            records.Add(new Record { kind = kind, skin = skin ? skin.name : "", text = text, rect = r, enabled = enabled });
             return r;
         }
 
