@@ -27,9 +27,9 @@ public class GameTimer : MonoBehaviour {
 	Rect timebar_rect;
 
 	/// <summary>
-	/// Runs in a MonoBehaviour constructor, which is why textures load here.
+	/// Loads the textures in Awake, since Unity allows no loading in a MonoBehaviour constructor.
 	/// </summary>
-	public GameTimer(){
+	void Awake(){
 		
 		texture_gameplay_timebar_clock = (Texture2D) Resources.Load("GamePlay/timebar_clock",typeof(Texture2D));
 		texture_gameplay_timebar = (Texture2D) Resources.Load("GamePlay/timebar",typeof(Texture2D));

@@ -102,9 +102,11 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-        // One placeholder per path, so changes to a loaded skin stay, as in Unity.
+        // One placeholder per path, so changes to a loaded skin stay, as in Unity. As in Unity, a
+        // script's constructor may not load.
         public static Object Load(string path, Type type)
         {
+            if (Player.constructing) throw new InvalidOperationException("Load is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
             Object asset;
             if (!loaded.TryGetValue(path, out asset))
             {

@@ -96,7 +96,10 @@ namespace UnityEngine
 
         internal Component AddComponent(Type type, bool wake)
         {
-            var c = (Component)Activator.CreateInstance(type, true);
+            Component c;
+            Player.constructing = true;
+            try { c = (Component)Activator.CreateInstance(type, true); }
+            finally { Player.constructing = false; }
             c.owner = this;
             components.Add(c);
             if (wake && !Player.building && activeInHierarchy && c is MonoBehaviour) Player.Wake((MonoBehaviour)c);

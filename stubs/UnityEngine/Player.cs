@@ -27,7 +27,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
-        internal static bool building;
+        internal static bool building, constructing;
         internal static int frame, levelStartFrame, loadedLevel, pendingLevel = -1;
         internal static Vector3? tap;
         static GameObject touched;
