@@ -358,10 +358,10 @@ public class GamePlayScript : MonoBehaviour {
 	
 	private void Button_MainMenu_OnClick()
 	{	
-		loading.SetActive(true);
 		Play_ButtonClickSound();
 		
 		if(isGameOver == true){
+			loading.SetActive(true);
 		// Counts visits to the menu for the rate-us prompt; -1 stops the counting.
 		if(Application.platform == RuntimePlatform.Android && !Application.isEditor && PlayerPrefs.GetInt("rateus",0) != -1){PlayerPrefs.SetInt("rateus",PlayerPrefs.GetInt("rateus",0) +1);}
 			Application.LoadLevel(0);
@@ -379,10 +379,10 @@ public class GamePlayScript : MonoBehaviour {
 			MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 		}
 		
-		loading.SetActive(true);
 		Play_ButtonClickSound();
 		
 		if(isGameOver == true){
+			loading.SetActive(true);
 		if(Application.platform == RuntimePlatform.Android && !Application.isEditor && PlayerPrefs.GetInt("rateus",0) != -1){PlayerPrefs.SetInt("rateus",PlayerPrefs.GetInt("rateus",0) +1);}
 			Application.LoadLevel(0);
 		}else{

@@ -158,6 +158,7 @@ public class GameplayTests : Play
         Enter(4);
         Run("tap Button_Pause", "tap " + button, "tap Button_No", "screen");
         Assert.True(Drawn("texture", "Dialog_Pause"));
+        Assert.Null(GameObject.Find("Loading"));
         Assert.Equal(adsRemoved == 0, Player.Printed.Contains("ads: interstitial interstitial-on-gameplay-end shown"));
         Player.Printed.Clear();
         Run("tap " + button, "tap Button_Yes");
