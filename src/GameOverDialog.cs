@@ -77,10 +77,11 @@ public class GameOverDialog
 		{
 			dialog = (Texture2D)Resources.Load("Game Over/gamecomplete dialog", typeof(Texture2D));
 
-			// Each Show(1) adds one to UnlockedLevel, so showing twice unlocks two levels; pref
-			// "A" equal to 15 blocks it.
+			// Only the first finish of the newest level adds one to UnlockedLevel, so a replay
+			// unlocks nothing; pref "A" equal to 15 blocks it.
 			int unlockedLevel = PlayerPrefs.GetInt ("UnlockedLevel");
-			unlockedLevel ++;
+			if (unlockedLevel < Application.loadedLevel - 3)
+				unlockedLevel ++;
 			if(PlayerPrefs.GetInt("A")!= 15)
 				PlayerPrefs.SetInt ("UnlockedLevel", unlockedLevel);
 

@@ -81,6 +81,7 @@ public class GameplayTests : Play
         Assert.Equal(3, Pref("level_star0"));
         Assert.InRange(Pref("time_level0"), 6, 8);
         Assert.Equal(2, Pref("levels"));
+        Assert.Equal(1, Pref("UnlockedLevel"));
         Assert.Equal(cash, Pref("cash"));
     }
 
