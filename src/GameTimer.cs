@@ -143,7 +143,9 @@ public class GameTimer : MonoBehaviour {
 	
 	public void Decrement(float t){
 		start -= t;
-		if(start < 0){
+		// A start before the level loaded only adds elapsed time; as in Increment, only a start in
+		// the future resets the timer.
+		if(start > Time.timeSinceLevelLoad){
 			reset();
 		}
 	}

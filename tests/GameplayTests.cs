@@ -139,6 +139,16 @@ public class GameplayTests : Play
     }
 
     [Fact]
+    public void ATimePenaltyAddsToTheElapsedTime()
+    {
+        Enter(4);
+        var timer = GameObject.Find("GameTimer(Clone)").GetComponent<GameTimer>();
+        timer.Decrement(10);
+        Run("wait 1");
+        Assert.Equal(11, timer.GetElapsedTime());
+    }
+
+    [Fact]
     public void PauseStopsTheCarAndTheClockUntilResume()
     {
         Enter(4);
