@@ -106,7 +106,10 @@ public class CoinScript : MonoBehaviour
         {
             // The parent needs an Animation component that holds this clip.
             base.transform.parent.animation.Play("CoinCollisionAnimation");
-            this.audio.PlayOneShot(this.sound_coinGrab);
+            if (PlayerPrefs.GetInt("sound") == 1)
+            {
+                this.audio.PlayOneShot(this.sound_coinGrab);
+            }
             // Coin_Tick needs a subscriber. An event with no handlers is null, and invoking it
             // throws.
             this.Coin_Tick(1);

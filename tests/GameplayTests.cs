@@ -88,10 +88,12 @@ public class GameplayTests : Play
     [Fact]
     public void TheCoinCountsAndPaysItsBoxBonusOnce()
     {
+        PlayerPrefs.SetInt("sound", 0);
         Enter(9);
         Run("drive 1 0 2", "screen");
         Assert.True(Drawn("label", "1"));
         Assert.Contains("animation CoinCollisionAnimation", Player.Printed);
+        Assert.DoesNotContain("sound CoinGrab", Player.Printed);
         Run("wait 7");
         Assert.Equal(300, Pref("coins"));
         Assert.Equal(3, Pref("box_level5"));
