@@ -39,6 +39,9 @@ public class Detection : MonoBehaviour
 				{
 					Debug.DrawLine (transform.position, hit.point);			    	
 					startDetection = true;
+					// The bar shrinks by time once a frame, 24 units a second, so the fill takes the
+					// same 4.8 s at any frame rate and number of GUI events.
+					rect1.width -= Utils.getX(24f) * Time.deltaTime;
 				}
 
 				else
@@ -73,9 +76,6 @@ public class Detection : MonoBehaviour
 		{
 			if (rect1.width > 0)
 			{
-				// The bar shrinks by a fixed amount per OnGUI call, not per second, so fill time
-				// depends on frame rate and event count.
-				rect1.width -= Utils.getX(0.4f);
 				GUI.DrawTexture (new Rect(Screen.width / 2 - Utils.getX(116) / 2, Utils.getY(100), Utils.getX(116), Utils.getY(20)), loading1);
 				// Texture coordinates are cropped to the remaining width fraction, so the image is
 				// clipped rather than squashed.
