@@ -25,10 +25,12 @@ public class SpritesheetAnimation : MonoBehaviour {
 		return isActive;
 	}
 	/// <summary>
-	/// Each call creates a new Timer object and restarts the count from zero.
+	/// Each call destroys the earlier Timer object, creates a new one and restarts the count from
+	/// zero.
 	/// </summary>
 	public void Animate(int animation_round, GameObject prefab_timer){
 		totalAnimationRounds = animation_round;
+		Destroy(timeGameObject);
 		timeGameObject = (GameObject) Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
 		time = (Timer) timeGameObject.GetComponent("Timer");
 		time.SetTimeDuration(0.2f);		
