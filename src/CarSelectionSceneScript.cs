@@ -268,12 +268,12 @@ public class CarSelectionSceneScript : MonoBehaviour
         // dialog branch below turns GUI.enabled back on before drawing.
         GUI.enabled = this.enableGUI;
         GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(185f), Utils.getX((float)this.bar_steering_back.width), Utils.getY((float)this.bar_steering_back.height)), this.bar_steering_back);
-        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(233f), Utils.getX((float)this.bar_steering_back.width), Utils.getY((float)this.bar_steering_back.height)), this.bar_steering_back);
+        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(233f), Utils.getX((float)this.bar_engine_back.width), Utils.getY((float)this.bar_engine_back.height)), this.bar_engine_back);
         // The bar width eases from the previous car's width to this car's width. Mathf.Lerp clamps
         // t to 1, so the growth lasts one second. Example: old 20 px, target 150 px, 0.5 s elapsed
         // gives 85 px.
         GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(187.4f), Mathf.Lerp(this.oldSteerValue, (float)this.carSteerValues[this.currentIndex] * Utils.getX((float)this.bar_steering.width) / 100f, this.time.GetElapsedSeconds()), Utils.getY((float)this.bar_steering.height)), this.bar_steering);
-        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(235.4f), Mathf.Lerp(this.oldEngineValue, (float)this.carEngineValues[this.currentIndex] * Utils.getX((float)this.bar_steering.width) / 100f, this.time.GetElapsedSeconds()), Utils.getY((float)this.bar_steering.height)), this.bar_steering);
+        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(235.4f), Mathf.Lerp(this.oldEngineValue, (float)this.carEngineValues[this.currentIndex] * Utils.getX((float)this.bar_engine.width) / 100f, this.time.GetElapsedSeconds()), Utils.getY((float)this.bar_engine.height)), this.bar_engine);
         if (this.isCurrentCarLocked)
         {
             GUI.DrawTexture(new Rect(Utils.getX(220f), Utils.getY(297f), Utils.getX((float)this.texture_lockedStrip.width), Utils.getY((float)this.texture_lockedStrip.height)), this.texture_lockedStrip);
@@ -300,7 +300,7 @@ public class CarSelectionSceneScript : MonoBehaviour
                 // restarts the lerp at t = 0 from those widths.
                 this.time.reset();
                 this.oldSteerValue = (float)this.carSteerValues[this.currentIndex] * Utils.getX((float)this.bar_steering.width) / 100f;
-                this.oldEngineValue = (float)this.carEngineValues[this.currentIndex] * Utils.getX((float)this.bar_steering.width) / 100f;
+                this.oldEngineValue = (float)this.carEngineValues[this.currentIndex] * Utils.getX((float)this.bar_engine.width) / 100f;
                 this.previousIndex = this.currentIndex;
                 this.currentIndex++;
                 this.cars[this.currentIndex].SetActive(true);
@@ -321,7 +321,7 @@ public class CarSelectionSceneScript : MonoBehaviour
                 this.Play_ButtonClickSound();
                 this.time.reset();
                 this.oldSteerValue = (float)this.carSteerValues[this.currentIndex] * Utils.getX((float)this.bar_steering.width) / 100f;
-                this.oldEngineValue = (float)this.carEngineValues[this.currentIndex] * Utils.getX((float)this.bar_steering.width) / 100f;
+                this.oldEngineValue = (float)this.carEngineValues[this.currentIndex] * Utils.getX((float)this.bar_engine.width) / 100f;
                 this.previousIndex = this.currentIndex;
                 this.currentIndex--;
                 this.cars[this.currentIndex].SetActive(true);
