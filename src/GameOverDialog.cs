@@ -209,7 +209,7 @@ public class GameOverDialog
                 if(Application.loadedLevel < 17)
                 {
                     GUI.skin = button_next;
-                    if(GUI.Button(new Rect(Utils.getX(490), Utils.getY(320) + 40, Utils.getX(button_mainmenu.button.active.background.width / 1.1f), Utils.getY(button_mainmenu.button.active.background.height / 1.1f)), string.Empty))
+                    if(GUI.Button(new Rect(Utils.getX(490), Utils.getY(320) + 40, Utils.getX(button_next.button.active.background.width / 1.1f), Utils.getY(button_next.button.active.background.height / 1.1f)), string.Empty))
 			        {
 				        this.Button_Next_OnClick();
 			        }
