@@ -98,13 +98,13 @@ public class CarSelectionSceneScript : MonoBehaviour
     {
         this.InitializeDialogs();
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        this.oldSteerValue = (this.oldEngineValue = 0f);
+        this.oldSteerValue = this.oldEngineValue = 0f;
         // The first car is marked unlocked on every visit, so index 0 is never locked. Unlock keys
         // are 1-based: index i is stored as "car" + (i + 1).
         PlayerPrefs.SetInt("car1", 1);
         PlayerPrefs.Save();
         this.isCurrentCarLocked = false;
-        this.time = (GameObject.Find("Timer").GetComponent("Timer") as Timer);
+        this.time = GameObject.Find("Timer").GetComponent("Timer") as Timer;
         // The timer's elapsed seconds drive the bar animation in OnGUI.
         this.time.Start();
         for (int i = 0; i < this.cars.Length; i++)
@@ -113,17 +113,16 @@ public class CarSelectionSceneScript : MonoBehaviour
         }
         // Exactly one car is active at a time. cars must hold at least one entry.
         this.cars[0].SetActive(true);
-        this.currentIndex = (this.previousIndex = 0);
+        this.currentIndex = this.previousIndex = 0;
         // These arrays replace any values set in the inspector. Their size is fixed at 4, so cars
         // must not have more than 4 entries, or currentIndex runs past the tables.
-        int num = 4;
-        this.cashValues = new int[num];
-        this.coinValues = new int[num];
-        this.carScoreValues = new int[num];
-        this.steerValues = new int[num];
-        this.engineValues = new int[num];
-        this.carSteerValues = new int[num];
-        this.carEngineValues = new int[num];
+        this.cashValues = new int[4];
+        this.coinValues = new int[4];
+        this.carScoreValues = new int[4];
+        this.steerValues = new int[4];
+        this.engineValues = new int[4];
+        this.carSteerValues = new int[4];
+        this.carEngineValues = new int[4];
         this.totalCash = PlayerPrefs.GetInt("cash");
         this.totalCoins = PlayerPrefs.GetInt("coins");
         // Unlock prices, tried with cash first and then coins. Because index 1 costs 0 coins, it
@@ -267,21 +266,21 @@ public class CarSelectionSceneScript : MonoBehaviour
         // enableGUI is false while a dialog is open, which greys out the garage controls. Each
         // dialog branch below turns GUI.enabled back on before drawing.
         GUI.enabled = this.enableGUI;
-        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(185f), Utils.getX((float)this.bar_steering_back.width), Utils.getY((float)this.bar_steering_back.height)), this.bar_steering_back);
-        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(233f), Utils.getX((float)this.bar_engine_back.width), Utils.getY((float)this.bar_engine_back.height)), this.bar_engine_back);
+        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(185f), Utils.getX(this.bar_steering_back.width), Utils.getY(this.bar_steering_back.height)), this.bar_steering_back);
+        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(233f), Utils.getX(this.bar_engine_back.width), Utils.getY(this.bar_engine_back.height)), this.bar_engine_back);
         // The bar width eases from the previous car's width to this car's width. Mathf.Lerp clamps
         // t to 1, so the growth lasts one second. Example: old 20 px, target 150 px, 0.5 s elapsed
         // gives 85 px.
-        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(187.4f), Mathf.Lerp(this.oldSteerValue, (float)this.carSteerValues[this.currentIndex] * Utils.getX((float)this.bar_steering.width) / 100f, this.time.GetElapsedSeconds()), Utils.getY((float)this.bar_steering.height)), this.bar_steering);
-        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(235.4f), Mathf.Lerp(this.oldEngineValue, (float)this.carEngineValues[this.currentIndex] * Utils.getX((float)this.bar_engine.width) / 100f, this.time.GetElapsedSeconds()), Utils.getY((float)this.bar_engine.height)), this.bar_engine);
+        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(187.4f), Mathf.Lerp(this.oldSteerValue, this.carSteerValues[this.currentIndex] * Utils.getX(this.bar_steering.width) / 100f, this.time.GetElapsedSeconds()), Utils.getY(this.bar_steering.height)), this.bar_steering);
+        GUI.DrawTexture(new Rect(Utils.getX(63f), Utils.getY(235.4f), Mathf.Lerp(this.oldEngineValue, this.carEngineValues[this.currentIndex] * Utils.getX(this.bar_engine.width) / 100f, this.time.GetElapsedSeconds()), Utils.getY(this.bar_engine.height)), this.bar_engine);
         if (this.isCurrentCarLocked)
         {
-            GUI.DrawTexture(new Rect(Utils.getX(220f), Utils.getY(297f), Utils.getX((float)this.texture_lockedStrip.width), Utils.getY((float)this.texture_lockedStrip.height)), this.texture_lockedStrip);
-            GUI.DrawTexture(new Rect(Utils.getX(400f), Utils.getY(250f), Utils.getX((float)this.texture_lock.width), Utils.getY((float)this.texture_lock.height)), this.texture_lock);
+            GUI.DrawTexture(new Rect(Utils.getX(220f), Utils.getY(297f), Utils.getX(this.texture_lockedStrip.width), Utils.getY(this.texture_lockedStrip.height)), this.texture_lockedStrip);
+            GUI.DrawTexture(new Rect(Utils.getX(400f), Utils.getY(250f), Utils.getX(this.texture_lock.width), Utils.getY(this.texture_lock.height)), this.texture_lock);
             GUI.skin = this.skin_tapToUnlock;
             // The y position is measured up from the bottom edge so the button stays above the
             // bottom on any screen height.
-            if (GUI.Button(new Rect(Utils.getX(320f), (float)Screen.height - Utils.getY(250f), Utils.getX((float)this.skin_tapToUnlock.button.normal.background.width), Utils.getY((float)this.skin_tapToUnlock.button.normal.background.height)), string.Empty))
+            if (GUI.Button(new Rect(Utils.getX(320f), Screen.height - Utils.getY(250f), Utils.getX(this.skin_tapToUnlock.button.normal.background.width), Utils.getY(this.skin_tapToUnlock.button.normal.background.height)), string.Empty))
             {
                 this.Play_ButtonClickSound();
                 this.enableGUI = false;
@@ -293,14 +292,14 @@ public class CarSelectionSceneScript : MonoBehaviour
         if (this.currentIndex != this.cars.Length - 1)
         {
             GUI.skin = this.skin_button_next;
-            if (GUI.Button(new Rect(Utils.getX(650f), Utils.getY(250f), Utils.getX((float)this.skin_button_next.button.normal.background.width), Utils.getY((float)this.skin_button_next.button.normal.background.height)), string.Empty))
+            if (GUI.Button(new Rect(Utils.getX(650f), Utils.getY(250f), Utils.getX(this.skin_button_next.button.normal.background.width), Utils.getY(this.skin_button_next.button.normal.background.height)), string.Empty))
             {
                 this.Play_ButtonClickSound();
                 // The old widths must be captured before currentIndex changes. Resetting the timer
                 // restarts the lerp at t = 0 from those widths.
                 this.time.reset();
-                this.oldSteerValue = (float)this.carSteerValues[this.currentIndex] * Utils.getX((float)this.bar_steering.width) / 100f;
-                this.oldEngineValue = (float)this.carEngineValues[this.currentIndex] * Utils.getX((float)this.bar_engine.width) / 100f;
+                this.oldSteerValue = this.carSteerValues[this.currentIndex] * Utils.getX(this.bar_steering.width) / 100f;
+                this.oldEngineValue = this.carEngineValues[this.currentIndex] * Utils.getX(this.bar_engine.width) / 100f;
                 this.previousIndex = this.currentIndex;
                 this.currentIndex++;
                 this.cars[this.currentIndex].SetActive(true);
@@ -316,12 +315,12 @@ public class CarSelectionSceneScript : MonoBehaviour
         if (this.currentIndex != 0)
         {
             GUI.skin = this.skin_button_prev;
-            if (GUI.Button(new Rect(Utils.getX(220f), Utils.getY(250f), Utils.getX((float)this.skin_button_prev.button.normal.background.width), Utils.getY((float)this.skin_button_prev.button.normal.background.height)), string.Empty))
+            if (GUI.Button(new Rect(Utils.getX(220f), Utils.getY(250f), Utils.getX(this.skin_button_prev.button.normal.background.width), Utils.getY(this.skin_button_prev.button.normal.background.height)), string.Empty))
             {
                 this.Play_ButtonClickSound();
                 this.time.reset();
-                this.oldSteerValue = (float)this.carSteerValues[this.currentIndex] * Utils.getX((float)this.bar_steering.width) / 100f;
-                this.oldEngineValue = (float)this.carEngineValues[this.currentIndex] * Utils.getX((float)this.bar_engine.width) / 100f;
+                this.oldSteerValue = this.carSteerValues[this.currentIndex] * Utils.getX(this.bar_steering.width) / 100f;
+                this.oldEngineValue = this.carEngineValues[this.currentIndex] * Utils.getX(this.bar_engine.width) / 100f;
                 this.previousIndex = this.currentIndex;
                 this.currentIndex--;
                 this.cars[this.currentIndex].SetActive(true);
@@ -335,14 +334,14 @@ public class CarSelectionSceneScript : MonoBehaviour
         }
         GUI.skin = this.skin_button_back;
         // Drawn at 1/1.3 of the skin background's scaled size.
-        if (GUI.Button(new Rect(Utils.getX(10f), (float)Screen.height - Utils.getY(50f), Utils.getX((float)this.skin_button_back.button.normal.background.width) / 1.3f, Utils.getY((float)this.skin_button_back.button.normal.background.height) / 1.3f), string.Empty))
+        if (GUI.Button(new Rect(Utils.getX(10f), Screen.height - Utils.getY(50f), Utils.getX(this.skin_button_back.button.normal.background.width) / 1.3f, Utils.getY(this.skin_button_back.button.normal.background.height) / 1.3f), string.Empty))
         {
             this.Play_ButtonClickSound();
             this.texture_loading.SetActive(true);
             Application.LoadLevel("Level Selection");
         }
         GUI.skin = this.skin_button_play;
-        if (GUI.Button(new Rect((float)Screen.width - Utils.getX(190f), (float)Screen.height - Utils.getY(50f), Utils.getX((float)this.skin_button_play.button.normal.background.width) / 1.1f, Utils.getY((float)this.skin_button_play.button.normal.background.height) / 1.1f), string.Empty))
+        if (GUI.Button(new Rect(Screen.width - Utils.getX(190f), Screen.height - Utils.getY(50f), Utils.getX(this.skin_button_play.button.normal.background.width) / 1.1f, Utils.getY(this.skin_button_play.button.normal.background.height) / 1.1f), string.Empty))
         {
             this.Play_ButtonClickSound();
             // A locked car cannot start a level. Play opens the unlock dialog instead.
@@ -369,15 +368,13 @@ public class CarSelectionSceneScript : MonoBehaviour
                 this.texture_loading.SetActive(true);
                 // Scene build index = saved level + 3. Example: level 2 loads scene 5. A missing
                 // "level" key gives 0 and loads scene 3.
-                int @int = PlayerPrefs.GetInt("level");
-                @int += 3;
-                Application.LoadLevel(@int);
+                Application.LoadLevel(PlayerPrefs.GetInt("level") + 3);
             }
         }
         // The totals and prices are drawn with the play button skin to use its scaled font.
         GUI.skin = this.skin_button_play;
-        GUI.Label(new Rect((float)Screen.width - Utils.getX(180f), Utils.getY(80f), Utils.getX(200f), Utils.getY(150f)), this.totalCoins + string.Empty);
-        GUI.Label(new Rect((float)Screen.width - Utils.getX(350f), Utils.getY(80f), Utils.getX(200f), Utils.getY(150f)), this.totalCash + string.Empty);
+        GUI.Label(new Rect(Screen.width - Utils.getX(180f), Utils.getY(80f), Utils.getX(200f), Utils.getY(150f)), this.totalCoins + string.Empty);
+        GUI.Label(new Rect(Screen.width - Utils.getX(350f), Utils.getY(80f), Utils.getX(200f), Utils.getY(150f)), this.totalCash + string.Empty);
         GUI.Label(new Rect(Utils.getX(120f), Utils.getY(270f), Utils.getX(200f), Utils.getY(150f)), " " + this.cashValues[this.currentIndex]);
         GUI.Label(new Rect(Utils.getX(120f), Utils.getY(298f), Utils.getX(200f), Utils.getY(150f)), " " + this.coinValues[this.currentIndex]);
         // At most one dialog is drawn per frame, checked in this fixed order.
