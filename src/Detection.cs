@@ -15,7 +15,6 @@ public class Detection : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		layerMask = layerMask;
 		startDetection = false;
 		start = Time.time;
 		loading1 = (Texture2D) Resources.Load("GamePlay/loading1", typeof(Texture2D));
@@ -85,9 +84,9 @@ public class Detection : MonoBehaviour
 			else
 			{
 				startDetection = false;
-				GameObject gameManagerPAchevement = GameObject.FindGameObjectWithTag("GamePlay"); 
+				GameObject gamePlay = GameObject.FindGameObjectWithTag("GamePlay"); 
 				// Value 1 selects the level-complete dialog in GameOverDialog.Show.
-				gameManagerPAchevement.SendMessage("SetGameOverWithCrash", 1);
+				gamePlay.SendMessage("SetGameOverWithCrash", 1);
 			}
 		}
 	} 
