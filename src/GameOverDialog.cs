@@ -195,16 +195,16 @@ public class GameOverDialog
 
             // The restart button's x: 350 when Next also shows, otherwise it takes Next's slot at
             // 490.
-            float nextPosition = 490f;
+            float restartPosition = 490f;
             if (isGameOverWithCrash == true)
             {
                 Debug.Log("Level completed_2");
-                nextPosition = Utils.getX(490f);
+                restartPosition = Utils.getX(490f);
             }
             else
             {
                 Debug.Log("Level completed_3");
-                nextPosition = Utils.getX(350f);
+                restartPosition = Utils.getX(350f);
                 // Next is offered only while the scene index is below 17.
                 if(Application.loadedLevel < 17)
                 {
@@ -216,12 +216,12 @@ public class GameOverDialog
                 }
                 else
                 {
-                    nextPosition = Utils.getX(490f);
+                    restartPosition = Utils.getX(490f);
                 }
             }
 
             GUI.skin = button_restart;
-            if (GUI.Button(new Rect(nextPosition, Utils.getY(320) + 40, Utils.getX(button_restart.button.active.background.width / 1.1f), Utils.getY(button_restart.button.active.background.height / 1.1f)), string.Empty))
+            if (GUI.Button(new Rect(restartPosition, Utils.getY(320) + 40, Utils.getX(button_restart.button.active.background.width / 1.1f), Utils.getY(button_restart.button.active.background.height / 1.1f)), string.Empty))
             {
                 Button_Restart_OnClick();
             }
