@@ -11,7 +11,7 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 	private Texture2D background1;
 	private Texture2D background2;
 	private Texture2D selected;
-	private Texture2D texture2;
+	private Texture2D texture_stats;
 	private Texture2D selectedLevelbg;
 	private Texture2D texture_star;
 	private Rect starRect, selectedLevelbgRect;
@@ -19,8 +19,8 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 	private float y,x;
 	private float offset_y;
 	private Vector3 difference;
-	private Vector3 startx;
-	private Rect rect1, rect2, rect3, lockRect;
+	private Vector3 startPosition;
+	private Rect background1Rect, background2Rect, thumbnailRect, lockRect;
 	private int selectedIndex, unlockedLevels;
 	private List<Texture2D> level_array;
 	private List<Texture2D> lock_array;
@@ -54,18 +54,18 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 		
 		selected = (Texture2D)Resources.Load("Level Selection/Levels/01", typeof(Texture2D));
 		selectedLevelbg = (Texture2D)Resources.Load("Level Selection/Screens/1", typeof(Texture2D));
-		texture2 = (Texture2D)Resources.Load("Level Selection/stats", typeof(Texture2D));
+		texture_stats = (Texture2D)Resources.Load("Level Selection/stats", typeof(Texture2D));
 		texture_star = (Texture2D)Resources.Load("Level Selection/smallstar", typeof(Texture2D));
 		
 		font_levelselection = (GUISkin) Resources.Load("GUISkins/Level Selection/Font_LevelSelection" , typeof(GUISkin));
 		font_levelselection.label.fontSize = (int)getX(22);
 		
-		rect1 = new Rect(0, 0, Screen.width, Screen.height);
-		rect2 = new Rect(0, 0, Utils.getX(background2.width), Utils.getY(background2.height));
+		background1Rect = new Rect(0, 0, Screen.width, Screen.height);
+		background2Rect = new Rect(0, 0, Utils.getX(background2.width), Utils.getY(background2.height));
 		lockRect = new Rect(Utils.getX(200), 0, Utils.getX(42)/1.5f, Utils.getX(51)/1.5f);
-		selectedLevelbgRect = new Rect(Screen.width-Utils.getX(533),Utils.getY((100)),Utils.getX(533),Utils.getY(399));
+		selectedLevelbgRect = new Rect(Screen.width-Utils.getX(533),Utils.getY(100),Utils.getX(533),Utils.getY(399));
 		starRect = new Rect(0, 0, getX(texture_star.width)/1.1f, getY(texture_star.height)/1.1f);
-		rect3 = new Rect(0, 0, getX(274), getY(60));
+		thumbnailRect = new Rect(0, 0, getX(274), getY(60));
 		
 		// Load the textures for levels
 		for(int i = 1 ; i <= totalLevels; i++){
@@ -84,7 +84,7 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 		y = getY(140);
 		for(int i = 0; i < level_array.Count; i++){
 			py[i] = y;
-			rect_array.Add(new Rect(0, py[i],rect3.width, rect3.height));
+			rect_array.Add(new Rect(0, py[i],thumbnailRect.width, thumbnailRect.height));
 			y += getY(60f);
 		}
 		// By default the first level 0 is selected
@@ -97,10 +97,10 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 	private void Update(){
 		if (dialog.isShown == false) {
 			if(Input.GetMouseButtonDown(0) || isTouchDown()){
-				startx=Input.mousePosition;		
+				startPosition=Input.mousePosition;		
 			}
 			if(Input.GetMouseButton(0) || isTouchMoved()){
-				difference=startx-Input.mousePosition;		
+				difference=startPosition-Input.mousePosition;		
 				// There should no scrolling upwards beyond first thumbnail and downwards beyond last thumbnail
 				if( difference.y+py[0] <= getY(145) && difference.y+py[py.Length-1] >= getY(370)){
 					// A drag that would push the list past either end is ignored, and offset_y
@@ -125,7 +125,7 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 					}
 				}
 				offset_y = 0f;
-				startx = Vector3.zero;		
+				startPosition = Vector3.zero;		
 			}	
 		}	
 	}
@@ -136,9 +136,9 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 			GUI.enabled=false;
 		}
 		GUI.DrawTexture(selectedLevelbgRect, selectedLevelbg);
-		GUI.DrawTexture(rect1, background1);
+		GUI.DrawTexture(background1Rect, background1);
 		for(int i = 0; i < level_array.Count; i++){
-			GUI.DrawTexture(new Rect(x, py[i]+offset_y, rect3.width, rect3.height), level_array[i]);
+			GUI.DrawTexture(new Rect(x, py[i]+offset_y, thumbnailRect.width, thumbnailRect.height), level_array[i]);
 			// rect_array follows the drawn position, so the hit test in Update uses where the
 			// thumbnails appeared in the last frame.
 			rect_array[i] = new Rect(0f, py[i]+offset_y, rect_array[i].width, rect_array[i].height);
@@ -152,7 +152,7 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 			GUI.DrawTexture(lockRect, lock_array[i]);
 		}     
 		// Drawn after the list, so it covers any thumbnail beneath it.
-		GUI.DrawTexture(rect2, background2);
+		GUI.DrawTexture(background2Rect, background2);
 		// Back button, press back to go back to menu screen
 		GUI.skin=skin_button_back;
 		if( GUI.Button(new Rect(getX(390) , Screen.height-getY(70) ,getX(skin_button_back.button.normal.background.width)/1.3f , getY(skin_button_back.button.normal.background.height)/1.2f), string.Empty ))
@@ -178,8 +178,8 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 		// Display the current level progress
 		if(selectedIndex < unlockedLevels){
 			GUI.skin = font_levelselection;
-			GUI.BeginGroup(new Rect(getX(340), getY(130), getX(texture2.width), getY(texture2.height)));
-			GUI.DrawTexture(new Rect(getX(0), getY(0), getX(texture2.width), getY(texture2.height)), texture2);
+			GUI.BeginGroup(new Rect(getX(340), getY(130), getX(texture_stats.width), getY(texture_stats.height)));
+			GUI.DrawTexture(new Rect(getX(0), getY(0), getX(texture_stats.width), getY(texture_stats.height)), texture_stats);
 			// Stats keys use the zero-based index, e.g. "time_level0" for level 1. Missing keys
 			// show 0.
 			GUI.Label(new Rect(getX(180),getY(55),200,100),""+PlayerPrefs.GetInt("time_level"+selectedIndex,0)+" Sec");
