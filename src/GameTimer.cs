@@ -18,7 +18,7 @@ public class GameTimer : MonoBehaviour {
 	
 	private float timeDelay;
 	
-	private float offsetx;
+	private float pixelsPerSecond;
 
 	public Texture2D texture_gameplay_timebar_clock;
 	public Texture2D texture_gameplay_timebar;
@@ -85,7 +85,7 @@ public class GameTimer : MonoBehaviour {
 			if(isStarted){
 				// The bar width is full width minus pixels per second times active seconds, and it
 				// can go below zero when time runs past the limit.
-				timebar_rect.width = Utils.getX(texture_gameplay_timebar.width) - Utils.getX(offsetx)*(float)(Time.timeSinceLevelLoad - start - paused_seconds);
+				timebar_rect.width = Utils.getX(texture_gameplay_timebar.width) - Utils.getX(pixelsPerSecond)*(float)(Time.timeSinceLevelLoad - start - paused_seconds);
 			}
 		}
 		
@@ -129,7 +129,7 @@ public class GameTimer : MonoBehaviour {
 
 		timeDelay = t;
 		// Pixels per second: a 200 px bar with 120 s gives about 1.67.
-		offsetx = texture_gameplay_timebar.width / timeDelay;		
+		pixelsPerSecond = texture_gameplay_timebar.width / timeDelay;		
 	}
 	
 	public void Increment(float t){
