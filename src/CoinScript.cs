@@ -14,7 +14,7 @@ public class CoinScript : MonoBehaviour
     public bool IsRotate;
     private AudioClip sound_coinGrab;
     public event OnClickEvent Coin_Tick;
-    public delegate void OnClickEvent(int q);
+    public delegate void OnClickEvent(int coins);
 
     private void Start()
     {
